@@ -21,6 +21,13 @@ public class VideoProm : MonoBehaviour
     void Start()
     {
         rewardBasedVideoAd = RewardBasedVideoAd.Instance;
+        rewardBasedVideoAd.OnAdLoaded += HandleOnAdLoaded;
+        rewardBasedVideoAd.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+        rewardBasedVideoAd.OnAdOpening += HandleOnAdOpening;
+        rewardBasedVideoAd.OnAdStarted += HandleOnAdStarted;
+        rewardBasedVideoAd.OnAdClosed += HandleOnAdClosed;
+        rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
+        rewardBasedVideoAd.OnAdLeavingApplication += HandleOnAdLeavingApplication;
         LoadRewardBasedAd(); //Se llama a la funciÛn que carga el video
         // Shows a video only if one is already loaded at this moment.
         ShowRewardBasedAd(); //Se llama a la funciÛn que muestra el video

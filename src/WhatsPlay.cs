@@ -92,6 +92,13 @@ public class WhatsPlay : MonoBehaviour
 
         //Ads
         this.rewardAd = RewardBasedVideoAd.Instance;
+        rewardAd.OnAdLoaded += HandleOnAdLoaded;
+        rewardAd.OnAdFailedToLoad += HandleOnAdFailedToLoad;
+        rewardAd.OnAdOpening += HandleOnAdOpening;
+        rewardAd.OnAdStarted += HandleOnAdStarted;
+        rewardAd.OnAdClosed += HandleOnAdClosed;
+        rewardAd.OnAdRewarded += HandleOnAdRewarded;
+        rewardAd.OnAdLeavingApplication += HandleOnAdLeavingApplication;
         loadAd();
         showAd();
         loadingScene = SceneManager.LoadSceneAsync("Game");
