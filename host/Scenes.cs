@@ -247,7 +247,7 @@ public static class Scenes
                 falls.burbujaActual = true;
                 falls.breakThisShit = true;
                 falls.distanceBreak = x + (x < 0 ? -0.1f : 0.1f);
-                falls.secondsForReset = 1;
+                falls.secondsForReset = 2;
                 falls.speedRotate = 5;
                 falls.explosion = explosion;
                 falls.shakeEffect = shaking;
