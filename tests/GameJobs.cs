@@ -290,6 +290,7 @@ public class GameJobs : Play
 
         Do("key a up", "key s up", "mouse 1", "wait 0.7", "mouse 0", "wait 1.5", "key a down", "wait 0.04", "key a up");
         var shot = Obj("Bala(Clone)");
+        Assert.False(shot.transform.Find("PointerLight").gameObject.activeSelf);
         Do("wait 1.2");
         Assert.False(shot);
     }
