@@ -19,13 +19,10 @@ namespace GoogleMobileAds.Api
     public class AdSize
     {
         public static readonly AdSize Banner = new AdSize(320, 50);
-        public readonly int Width, Height;
+        public readonly int Height;
 
-        public AdSize(int width, int height)
-        {
-            Width = width;
-            Height = height;
-        }
+        /// <summary>Nothing is drawn, so only the height is kept.</summary>
+        public AdSize(int width, int height) => Height = height;
     }
 
     public class BannerView
@@ -52,7 +49,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message;
     }
 
     public class CustomNativeEventArgs : EventArgs
