@@ -50,11 +50,6 @@ namespace UnityEngine
         public static void Load(int index)
         {
             foreach (var r in roots.ToArray()) Kill(r);
-            roots.Clear();
-            live.Clear();
-            routines.Clear();
-            invokes.Clear();
-            doomed.Clear();
             Physics2D.contacts.Clear();
             SceneManager.current = index;
             SceneManager.pending = -1;
