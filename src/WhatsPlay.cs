@@ -217,7 +217,7 @@ public class WhatsPlay : MonoBehaviour
             textPoints.text = "Puntos: " + SaveData.cantPuntos;
 
             //Precios dinámicos
-            precioMisil = precioMisil + (SaveData.cantMisiles * 500);
+            precioMisil = precioMisil + 500;
             txtPrecioMisil.text = "PRECIO: " + precioMisil.ToString();
         }
         else
@@ -244,10 +244,10 @@ public class WhatsPlay : MonoBehaviour
             SaveData.cantPuntos = SaveData.cantPuntos - precioModoNocturno;
             PlayerPrefs.SetInt("ModoNocturno", 2);
             SaveData.guardarCantPuntos();
-            textPoints.text = "Puntos: " + SaveData.cantPuntos;
 
             //Si compra da la recompesa de la misión llamando a la clase estática
             LevelsController.mision9();
+            textPoints.text = "Puntos: " + SaveData.cantPuntos;
             SaveData.cargarCantMisiles();
             SaveData.cargarMisionesData();
 
@@ -289,7 +289,7 @@ public class WhatsPlay : MonoBehaviour
             textEscudos.text = SaveData.cantEscudos.ToString();
 
             //Precios Dinámicos
-            precioEscudo = precioEscudo + (SaveData.cantEscudos * 250);
+            precioEscudo = precioEscudo + 250;
             txtPrecioEscudo.text = "PRECIO: " + precioEscudo.ToString();
         }
         else

@@ -64,14 +64,19 @@ public class MenuJobs : Play
     }
 
     [Fact]
-    public void BuyMissile_PaysAndKeepsTheCount_AndThePriceGrows()
+    public void BuyMissile_PaysAndKeepsTheCount_AndThePriceGrowsAsAStartPricesIt()
     {
-        Saved(("Puntos", 1000), ("Misiles", 1));
+        Saved(("Puntos", 3000), ("Misiles", 1));
         Menu();
         Do("click Menu ComprarCohetes");
-        Assert.Equal((400, 2), (Pref("Puntos"), Pref("Misiles")));
-        Assert.Equal(("2", "Puntos: 400"), (Text("CantMisiles"), Text("textPoints")));
-        Assert.True(int.Parse(Text("PrecioMisil").Substring(8)) > 600);
+        Assert.Equal((2400, 2), (Pref("Puntos"), Pref("Misiles")));
+        Assert.Equal(("2", "Puntos: 2400"), (Text("CantMisiles"), Text("textPoints")));
+        Assert.Equal("PRECIO: 1100", Text("PrecioMisil"));
+        Do("click Menu ComprarCohetes");
+        Assert.Equal((1300, 3), (Pref("Puntos"), Pref("Misiles")));
+        Assert.Equal("PRECIO: 1600", Text("PrecioMisil"));
+        Menu();
+        Assert.Equal("PRECIO: 1600", Text("PrecioMisil"));
     }
 
     [Fact]
@@ -83,6 +88,11 @@ public class MenuJobs : Play
         Assert.Equal((900, 1), (Pref("Puntos"), Pref("Escudos")));
         Assert.Equal("1", Text("CantEscudos"));
         Assert.Equal("PRECIO: 350", Text("PrecioEscudo"));
+        Do("click Menu ComprarEscudo");
+        Assert.Equal((550, 2), (Pref("Puntos"), Pref("Escudos")));
+        Assert.Equal("PRECIO: 600", Text("PrecioEscudo"));
+        Menu();
+        Assert.Equal("PRECIO: 600", Text("PrecioEscudo"));
     }
 
     [Fact]
@@ -92,6 +102,7 @@ public class MenuJobs : Play
         Menu();
         Do("click Menu ComprarModoNocturno");
         Assert.Equal((5500, 2, 1), (Pref("Puntos"), Pref("ModoNocturno"), Pref("Mision[8]")));
+        Assert.Equal("Puntos: 5500", Text("textPoints"));
         Assert.True(Obj("Check9").activeSelf);
         Do("click Menu ComprarModoNocturno");
         Assert.Equal("ESTA COMPRA YA SE HA REALIZADO", Text("textAlerta"));
