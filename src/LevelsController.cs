@@ -134,7 +134,7 @@ public class LevelsController : MonoBehaviour
         }
         System.Array.Sort(records);
         System.Array.Reverse(records);
-        records[records.Length - 1] = count;
+        records[records.Length - 1] = System.Math.Max(records[records.Length - 1], count);
         System.Array.Sort(records);
         System.Array.Reverse(records);
         for (int i = 0; i < 5; i++)
@@ -296,6 +296,7 @@ public class LevelsController : MonoBehaviour
             foreach (GameObject b in Burbles1)
             {
                 burblesScript = b.GetComponent<BurbleChatFalls>();
+                mision10();
                 if (burblesScript.NumeroOleada >= 10)
                 {
                     burblesScript.resetOleadas();
@@ -322,7 +323,6 @@ public class LevelsController : MonoBehaviour
                 mision6();
                 mision7();
                 mision8();
-                mision10();
                 burblesScript.startResetPosition = true;
                 contarTrozos = 0;
             }

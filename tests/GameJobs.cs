@@ -140,16 +140,23 @@ public class GameJobs : Play
     [Fact]
     public void Death_KeepsTheTopFiveRecords_BanksThePoints_ShowsTheResetMenu()
     {
-        Saved(("RecordPos#0", 50), ("RecordPos#1", 40), ("RecordPos#2", 30), ("RecordPos#3", 20), ("RecordPos#4", 10), ("Puntos", 100));
+        Saved(("RecordPos#0", 500), ("RecordPos#1", 400), ("RecordPos#2", 300), ("RecordPos#3", 200), ("RecordPos#4", 100), ("Puntos", 100));
         Playing();
         for (int i = 0; i < 30 && Player.posCorazones > -1; i++) Do("wait 1");
         Do("wait 0.1");
         int count = Levels.count;
         Assert.True(Obj("MenuReset").activeSelf && Player.dead);
-        var expected = new[] { 50, 40, 30, 20, count }.OrderByDescending(r => r).ToArray();
-        Assert.Equal(expected, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
+        Assert.InRange(count, 1, 99);
+        Assert.Equal(new[] { 500, 400, 300, 200, 100 }, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
         Assert.Equal(100 + count, Pref("Puntos"));
-        Assert.Contains("1. " + expected[0] + "\n", Text("recordPuntos"));
+        Assert.Contains("1. 500\n", Text("recordPuntos"));
+
+        // A score between two records takes its place.
+        Do("click Player reinentar", "wait 0.1", "click Player saltarEscena", "wait 4");
+        Levels.count = 250;
+        Player.posCorazones = -1;
+        Do("wait 0.1");
+        Assert.Equal(new[] { 500, 400, 300, Levels.count, 200 }, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
     }
 
     [Fact]
@@ -212,6 +219,13 @@ public class GameJobs : Play
         Levels.contarTrozos = 16;
         Do("wait 0.1");
         Assert.Equal(2750, Pref("Puntos"));
+
+        // Wave 10 cleared: mission 10 once, then the waves start again from 0.
+        foreach (var p in Pieces) p.NumeroOleada = 10;
+        Levels.contarTrozos = 16;
+        Do("wait 0.1");
+        Assert.Equal((12750, 1), (Pref("Puntos"), Pref("Mision[9]")));
+        Assert.All(Pieces, p => Assert.Equal(0, p.NumeroOleada));
     }
 
     [Fact]
