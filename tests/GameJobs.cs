@@ -269,7 +269,9 @@ public class GameJobs : Play
         Assert.Contains("[banner] ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX removed", Log);
 
         foreach (var p in Pieces) p.NumeroOleada = 3;
-        Do("click PausaMenu activePause", "click PausaMenu reiniciar");
+        Do("click PausaMenu activePause");
+        Assert.Contains("[rewarded video] played", Log);
+        Do("click PausaMenu reiniciar");
         Assert.All(Pieces, p => Assert.Equal(0, p.NumeroOleada));
         Do("click PausaMenu DesactivarReinicio");
         Assert.Equal(1, Time.timeScale);

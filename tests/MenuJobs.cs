@@ -138,12 +138,16 @@ public class MenuJobs : Play
     }
 
     [Fact]
-    public void AdPlugin_BannerLoads_AndTheRewardedVideoReachesItsHandlers()
+    public void AdPlugin_BannerLoads_AndTheRewardedVideoLoadsInTheBackgroundThenReachesBothHandlers()
     {
         Menu();
         Assert.Contains("[banner] YOUR_BANNER_AD_UNIT_ID loaded", Log);
-        Assert.Contains("[rewarded video] played", Log);
-        Assert.Contains("Obteniste 10 puntos!", Log);
+        Assert.Contains("No se pudo cargar la Ad", Log);
+        Assert.Contains("Todavía no carga el videoAnuncio", Log);
+        Assert.DoesNotContain("[rewarded video] played", Log);
+        Do("wait 1.5", "click Menu showAd");
+        Assert.Single(Log.Split('\n'), l => l.StartsWith("[rewarded video] played"));
+        Assert.Equal(2, Log.Split('\n').Count(l => l.StartsWith("Obteniste 10 puntos!")));
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -9,7 +11,7 @@ using UnityEngine.UI;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts with empty PlayerPrefs and plays through the host: its scenes, its commands,
+/// Each test starts as a new process does, with empty PlayerPrefs, and plays through the host: its scenes, its commands,
 /// and the log the game writes.
 /// </summary>
 public abstract class Play : IDisposable
@@ -23,6 +25,9 @@ public abstract class Play : IDisposable
     {
         Console.SetOut(log);
         PlayerPrefs.Open(null);
+        // The ad plugin's shared video, with no handlers and nothing loaded, as at a process's start.
+        foreach (var f in typeof(RewardBasedVideoAd).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            f.SetValue(RewardBasedVideoAd.Instance, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         Time.timeScale = 1;
         Input.mouseX = 0;
     }

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the ad plugin's missing GoogleMobileAds.Api classes, compiled with the game beside
  * src/GoogleMobileAds. No ad server is reachable here: a banner's load, show and removal are lines
- * in the log; a rewarded video loads at once and, shown, plays as a line in the log and pays this
- * stand-in's own reward.
+ * in the log; a rewarded video loads in the background, ready one second of game time after it was
+ * asked for, and, shown, plays as a line in the log and pays this stand-in's own reward.
  */
 using System;
 
@@ -63,7 +63,8 @@ namespace GoogleMobileAds.Api
         /// <summary>What a finished video pays.</summary>
         public string rewardType = "puntos";
         public double rewardAmount = 10;
-        bool loaded;
+        bool loading, loaded;
+        float readyAt;
 
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -71,15 +72,26 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            if (loading || loaded) return;
+            loading = true;
+            readyAt = UnityEngine.Time.time + 1;
         }
 
-        public bool IsLoaded() => loaded;
+        /// <summary>A load is seen complete here, once its second has passed.</summary>
+        public bool IsLoaded()
+        {
+            if (loading && UnityEngine.Time.time >= readyAt)
+            {
+                loading = false;
+                loaded = true;
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            }
+            return loaded;
+        }
 
         public void Show()
         {
-            if (!loaded) return;
+            if (!IsLoaded()) return;
             loaded = false;
             UnityEngine.Debug.Log("[rewarded video] played");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
