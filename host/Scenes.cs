@@ -156,6 +156,8 @@ public static class Scenes
         var explosion = Obj("Explosion", active: false);
         explosion.AddComponent<SpriteRenderer>();
         explosion.AddComponent<Boom>();
+        var burst = explosion.AddComponent<Animator>();
+        (burst.clipLength, burst.clipEndEvent) = (0.5f, "desactivar");
 
         var cam = Obj("Main Camera", tag: "MainCamera");
         cam.transform.position = new Vector3(0, 0, -10);

@@ -131,7 +131,7 @@ public class GameJobs : Play
     public void EnemyFire_AHitCostsAHeartWithAnExplosion()
     {
         Playing();
-        Do("wait 3");
+        for (int i = 0; i < 150 && Player.posCorazones == 4; i++) Engine.Frame();
         Assert.True(Player.posCorazones < 4);
         Assert.False(Obj("Corazon5").activeSelf);
         Assert.True(Obj("Explosion").activeSelf);
@@ -304,10 +304,15 @@ public class GameJobs : Play
         Assert.NotEqual(spin, Obj("Escudo").transform.rotation.z);
         Assert.False(Obj("PointerEscudo").activeSelf);
 
-        Do("key a up", "key s up", "mouse 1", "wait 0.7", "mouse 0", "wait 1.5", "key a down", "wait 0.04", "key a up");
+        Do("key a up", "key s up", "mouse 1", "wait 0.7", "mouse 0", "wait 1.5");
+        Assert.False(Obj("Explosion").activeSelf);
+        Do("key a down", "wait 0.04", "key a up");
         var shot = Obj("Bala(Clone)");
         Assert.False(shot.transform.Find("PointerLight").gameObject.activeSelf);
         Do("wait 1.2");
         Assert.False(shot);
+
+        Do("mouse -1", "wait 0.7", "mouse 0", "key a down");
+        Assert.True(Enumerable.Range(0, 50).Any(_ => { Engine.Frame(); return Obj("Explosion").activeSelf; }));
     }
 }

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the game engine's player loop (UnityEngine): scene loading, the lifecycle messages,
- * coroutines, Invoke, delayed Destroy, Instantiate and game time. Engine is the host's side of it:
- * Load a scene, run a Frame, list the scene's objects.
+ * coroutines, Invoke, delayed Destroy, animation clips' end events, Instantiate and game time.
+ * Engine is the host's side of it: Load a scene, run a Frame, list the scene's objects.
  */
 using System;
 using System.Collections;
@@ -20,6 +20,7 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour owner, string method, double at)> invokes =
             new List<(MonoBehaviour, string, double)>();
         static readonly Dictionary<GameObject, double> doomed = new Dictionary<GameObject, double>();
+        static readonly Dictionary<Animator, double> clips = new Dictionary<Animator, double>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static bool loading;
         internal static double now;
@@ -78,6 +79,9 @@ namespace UnityEngine
             foreach (var c in invokes.ToArray())
                 if (c.at <= now + Early && invokes.Remove(c) && c.owner) Send(c.owner, c.method);
             foreach (var d in doomed.Where(d => d.Value <= now + Early).ToList()) Kill(d.Key);
+            foreach (var c in clips.Where(c => c.Value <= now + Early).ToList())
+                if (clips.Remove(c.Key) && c.Key)
+                    foreach (var m in c.Key.gameObject.GetComponents<MonoBehaviour>()) Send(m, c.Key.clipEndEvent);
             var a = SceneManager.async;
             if (a != null && a.allowSceneActivation) SceneManager.pending = a.index;
             if (SceneManager.pending >= 0) Load(SceneManager.pending);
@@ -113,7 +117,7 @@ namespace UnityEngine
         internal static void Fault(Exception e, MonoBehaviour m, string where) =>
             Debug.Log(e.GetType().Name + ": " + e.Message + " (" + m.GetType().Name + "." + where + ")");
 
-        /// <summary>Awake and OnEnable when an object becomes active; OnDisable and its coroutines stopped when not.</summary>
+        /// <summary>Awake, OnEnable and its animator's clip when an object becomes active; OnDisable, its coroutines and clip stopped when not.</summary>
         internal static void Activated(GameObject go, bool on)
         {
             if (!loading) Walk(go, on);
@@ -121,6 +125,9 @@ namespace UnityEngine
 
         static void Walk(GameObject g, bool on)
         {
+            foreach (var a in g.components.OfType<Animator>())
+                if (on && a.enabled && a.clipEndEvent != null) clips[a] = now + a.clipLength;
+                else clips.Remove(a);
             foreach (var m in g.components.OfType<MonoBehaviour>().ToArray())
             {
                 if (on)

@@ -121,9 +121,14 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>Bool parameters, and one clip played each time its object becomes active.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+        /// <summary>The clip's length and the method its end event calls on the object's behaviours; none without a name.</summary>
+        public float clipLength;
+        public string clipEndEvent;
 
         public void SetBool(string name, bool value) => bools[name] = value;
 
