@@ -6,6 +6,7 @@
  *   click OBJECT METHOD [ARG]     calls a public method of a component on the object, as a button does
  *   key KEY down|up               presses or releases a key, seen in the next frame
  *   mouse X                       holds the horizontal mouse movement at X
+ *   tilt X                        makes the device a touch device, its tilt's x held at X
  *   show [OBJECT]                 prints the enabled Texts of active objects, or where the object is
  */
 using System;
@@ -48,6 +49,9 @@ public static class Program
                 break;
             case "mouse":
                 Input.mouseX = Number(w[1]);
+                break;
+            case "tilt":
+                Input.tiltX = Number(w[1]);
                 break;
             case "show":
                 if (w.Length == 1) Show();

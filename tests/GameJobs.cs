@@ -63,7 +63,7 @@ public class GameJobs : Play
     }
 
     [Fact]
-    public void Move_MouseAndButtonsMoveSideways_AndThePlayerBobs()
+    public void Move_MouseTiltAndButtonsMoveSideways_AndThePlayerBobs()
     {
         Playing();
         var player = Obj("Player").transform;
@@ -73,6 +73,11 @@ public class GameJobs : Play
         x = player.position.x;
         Do("click Player moveLeft", "wait 0.02");
         Assert.True(player.position.x < x);
+        x = player.position.x;
+        Do("tilt -0.5", "mouse 1", "wait 1");
+        Assert.Equal(x - 2.5f, player.position.x, 0.1f);
+        Do("tilt 0", "wait 0.5");
+        Assert.Equal(x - 2.5f, player.position.x, 0.1f);
         var heights = Enumerable.Range(0, 60).Select(_ =>
         {
             Do("wait 0.05");

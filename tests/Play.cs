@@ -30,6 +30,7 @@ public abstract class Play : IDisposable
             f.SetValue(RewardBasedVideoAd.Instance, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         Time.timeScale = 1;
         Input.mouseX = 0;
+        Input.tiltX = null;
     }
 
     public void Dispose() => Console.SetOut(console);

@@ -35,8 +35,11 @@ namespace UnityEngine
         /// <summary>The horizontal mouse movement, held until the host changes it.</summary>
         public static float mouseX;
 
-        public static bool touchSupported => false;
-        public static Vector3 acceleration => Vector3.zero;
+        /// <summary>The tilt's x on a touch device, held until the host changes it; null without touch.</summary>
+        public static float? tiltX;
+
+        public static bool touchSupported => tiltX.HasValue;
+        public static Vector3 acceleration => new Vector3(tiltX ?? 0, 0, 0);
 
         public static bool GetKeyDown(string name) => down.Contains(name);
         public static bool GetKeyUp(string name) => up.Contains(name);
