@@ -11,8 +11,8 @@ using UnityEngine.UI;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts as a new process does, with empty PlayerPrefs, and plays through the host: its scenes, its commands,
-/// and the log the game writes.
+/// Each test starts as a new process does, with empty PlayerPrefs, and plays through the host: its
+/// scenes, its commands, and the log the game writes.
 /// </summary>
 public abstract class Play : IDisposable
 {

@@ -129,7 +129,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        /// <summary>The clip's length and the method its end event calls on the object's behaviours; none without a name.</summary>
+        /// <summary>The clip's length and the method its end event calls on the object's behaviours; no clip while the name is null.</summary>
         public float clipLength;
         public string clipEndEvent;
 
