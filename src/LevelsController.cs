@@ -454,7 +454,7 @@ public class LevelsController : MonoBehaviour
             SaveData.guardarMisiones();
             SaveData.guardarCantPuntos();
             print("Mision 8 pasada");
-            mostrarMisionTexto(9);
+            mostrarMisionTexto(8);
         }
     }
     public static void mision9()

@@ -212,13 +212,18 @@ public class GameJobs : Play
         Levels.contarTrozos = 16;
         Do("wait 0.1");
         Assert.Equal(50 + 350 + 450 + 300, Pref("Puntos"));
-        // Wave 5 with full hearts and every missile kept: missions 4 and 5; mission 8 after 20 s of full hearts.
+        // After 20 s of full hearts the next wave end pays mission 8, with its own banner.
         Do("wait 20");
+        foreach (var p in Pieces) p.NumeroOleada = 2;
+        Levels.contarTrozos = 16;
+        Do("wait 0.1");
+        Assert.Equal(("MISIÓN 8\nSUPERADA", 1650), (Text("textoOleadas"), Pref("Puntos")));
+        // Wave 5 with full hearts and every missile kept: missions 4 and 5.
         foreach (var p in Pieces) p.NumeroOleada = 5;
         Player.cantCohetes = Levels.cantCohetesInicio;
         Levels.contarTrozos = 16;
         Do("wait 0.1");
-        Assert.Equal(1150 + 500 + 600 + 500, Pref("Puntos"));
+        Assert.Equal(1650 + 500 + 600, Pref("Puntos"));
         Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, Enumerable.Range(0, 10).Where(i => Pref("Mision[" + i + "]") == 1));
 
         Levels.contarTrozos = 16;
