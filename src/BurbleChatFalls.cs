@@ -116,9 +116,9 @@ public class BurbleChatFalls : MonoBehaviour {
         } else {
             
         }
-		// This is an exact float test; the reset coroutine writes normalPositionX back exactly,
-		// which satisfies it.
-		if (transform.position.x == normalPositionX) {
+		// This is an exact float test; the reset coroutine writes the start point back exactly,
+		// which satisfies it, while a piece that fell straight down keeps its request.
+		if (transform.position.x == normalPositionX && transform.position.y == normalPositionY) {
 			startResetPosition = false;
 		}
         if (burbujaActual) {

@@ -17,6 +17,7 @@ public class FaceController : MonoBehaviour {
         print("Mision8: " + mision8);
         if (mision8 < 1)
         {
+            mision8 = 1;
             PlayerPrefs.SetInt("Obanel", 1);
         }
         else

@@ -145,6 +145,7 @@ public class LevelsController : MonoBehaviour
         SaveData.cargarCantPuntos();
         SaveData.cantPuntos += count;
         SaveData.guardarCantPuntos();
+        count = 0;
     }
     void cargarRecord()
     {
@@ -329,11 +330,11 @@ public class LevelsController : MonoBehaviour
             foreach (GameObject b in Burbles1)
             {
                 x = b.GetComponent<BurbleChatFalls>().normalPositionX;
-                if (b.GetComponent<BurbleChatFalls>().transform.position.x == x)
+                if (b.GetComponent<BurbleChatFalls>().transform.position.x == x && b.transform.position.y == b.GetComponent<BurbleChatFalls>().normalPositionY)
                 {
                     b.GetComponent<BurbleChatFalls>().startResetPosition = false;
                     resetBurblesPosition = false;
-                    burblesScript.breakThisShit = true;
+                    b.GetComponent<BurbleChatFalls>().breakThisShit = true;
                 }
                 if (!mostrar && b.GetComponent<BurbleChatFalls>().NumeroOleada <= 10)
                 {

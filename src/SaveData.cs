@@ -217,10 +217,11 @@ public class SaveData : MonoBehaviour
 			{
 				//Recompensa
 				misiones[0] = 1;
-				cantPuntos = 100;
+				cantPuntos += 100;
 				print("Puntos: " + cantPuntos);
 				//End recompensa
 				guardarMisiones();
+				guardarCantPuntos();
 			}
 
 		}

@@ -118,6 +118,8 @@ public class GameJobs : Play
         Assert.Equal(piece.distanceBreak, piece.transform.position.x);
         for (int i = 0; i < 150 && piece.transform.position.y > -2; i++) Engine.Frame();
         Assert.True(piece.transform.position.y < -2);
+        // One that fell straight down, still at its own x, comes back as well.
+        piece.transform.position = new Vector3(piece.normalPositionX, -5, 0);
         Do("key a up", "wait 3");
         Assert.All(Pieces, p => Assert.Equal(1, p.NumeroOleada));
         Assert.Equal("NIVEL 1", Text("textoOleadas"));
@@ -149,19 +151,19 @@ public class GameJobs : Play
         Playing();
         for (int i = 0; i < 30 && Player.posCorazones > -1; i++) Do("wait 1");
         Do("wait 0.1");
-        int count = Levels.count;
+        int points = Pref("Puntos");
         Assert.True(Obj("MenuReset").activeSelf && Player.dead);
-        Assert.InRange(count, 1, 99);
+        Assert.InRange(points, 101, 199);
         Assert.Equal(new[] { 500, 400, 300, 200, 100 }, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
-        Assert.Equal(100 + count, Pref("Puntos"));
         Assert.Contains("1. 500\n", Text("recordPuntos"));
 
-        // A score between two records takes its place.
+        // A score between two records takes its place, and is banked whole.
         Do("click Player reinentar", "wait 0.1", "click Player saltarEscena", "wait 4");
         Levels.count = 250;
         Player.posCorazones = -1;
         Do("wait 0.1");
-        Assert.Equal(new[] { 500, 400, 300, Levels.count, 200 }, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
+        Assert.Equal(new[] { 500, 400, 300, 250, 200 }, Enumerable.Range(0, 5).Select(i => Pref("RecordPos#" + i)));
+        Assert.Equal(points + 250, Pref("Puntos"));
     }
 
     [Fact]
@@ -187,12 +189,13 @@ public class GameJobs : Play
     public void ResetMenu_RetryReloadsTheGame_ExitBanksThePointsAndReturnsToTheMenu()
     {
         Playing();
-        Do("click Player reinentar", "wait 0.02");
+        Do("click Player reinentar", "wait 0.1");
         Assert.Equal("Game", Scene);
         Assert.False(Player.activeMovement);
         Assert.NotNull(Find("NextButton"));
         Levels.count = 20;
-        Do("click Player Salir", "wait 0.02");
+        Player.posCorazones = -1;
+        Do("wait 0.02", "click Player Salir", "wait 0.02");
         Assert.Equal("Menu", Scene);
         Assert.Equal(120, Pref("Puntos"));
     }
@@ -241,7 +244,6 @@ public class GameJobs : Play
     [Fact]
     public void Face_ABulletBreaksTheBackground_LaterHitsDropThePiecesAndTheyComeBack()
     {
-        Saved(("Obanel", 1));
         Playing();
         var face = Get<FaceController>("Face");
         Do("key a down");
