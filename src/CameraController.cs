@@ -49,11 +49,9 @@ public class CameraController : MonoBehaviour {
 				audio.Play ();
 				play = true;
 			}
-			// A new zoom-in starts on every physics step; each one ends when size reaches 2 or the
-			// intro ends.
-			StartCoroutine (acercar ());
+			// One zoom-in starts with the jump; it ends when size reaches 2 or the intro ends.
 			if (!posXPlayer) {
-				
+				StartCoroutine (acercar ());
 				Camera.main.transform.position = new Vector3 (2, -3f, -10);
 				posXPlayer = true;
 			}

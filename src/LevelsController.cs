@@ -38,6 +38,7 @@ public class LevelsController : MonoBehaviour
     public int[] records;
     private FaceController face;
     public GameObject pointerLightPlayer, directionalLight, pauseLight;
+    private Coroutine animacionInicio;
     
 
     //Efectos de cámara
@@ -68,7 +69,7 @@ public class LevelsController : MonoBehaviour
         iColor = 255;
         timeForAnimation = 19;
         seconds = 0;
-        StartCoroutine(startAnimationOfPlayer());
+        animacionInicio = StartCoroutine(startAnimationOfPlayer());
         StartCoroutine(controlPuntos());
         puntos.enabled = false;
         trialLeft.SetActive(false);
@@ -199,7 +200,7 @@ public class LevelsController : MonoBehaviour
         }
         desactivarTextos();
         timeForAnimation = 0;
-        StopCoroutine(startAnimationOfPlayer());
+        StopCoroutine(animacionInicio);
         StartCoroutine(startAnimationOfPlayer());
         nextButton.GetComponent<Image>().enabled = false;
         nextButton.GetComponent<BoxCollider2D>().enabled = false;

@@ -67,8 +67,8 @@ public class PausaMenu : MonoBehaviour
 
 		try
 		{
-			bannerView.Destroy();
 			gameObject.SetActive(false);
+			bannerView.Destroy();
 		}
 		catch(Exception e)
 		{

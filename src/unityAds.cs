@@ -60,7 +60,6 @@ public class unityAds : MonoBehaviour
 				ShowOptions options = new ShowOptions();
 				options.resultCallback = HandleAdResult;
 				Advertisement.Show(zoneId, options);
-				addsVistos++;
 			}
 			else
 			{
@@ -90,6 +89,7 @@ public class unityAds : MonoBehaviour
 
 				if (game)
 				{
+					addsVistos++;
 					reiniciarPartida();
 				}
                 break;

@@ -136,6 +136,8 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopRoutines(r => r.it == routine);
 
+        public void StopCoroutine(Coroutine routine) => Engine.StopRoutines(r => r == routine);
+
         public void StopAllCoroutines() => Engine.StopRoutines(r => r.owner == this);
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
