@@ -186,7 +186,7 @@ public class GameJobs : Play
     }
 
     [Fact]
-    public void ResetMenu_RetryReloadsTheGame_ExitBanksThePointsAndReturnsToTheMenu()
+    public void ResetMenu_RetryReloadsTheGame_ExitAfterDeathKeepsThePointsBankedOnceAndReturnsToTheMenu()
     {
         Playing();
         Do("click Player reinentar", "wait 0.1");
