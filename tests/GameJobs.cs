@@ -325,6 +325,6 @@ public class GameJobs : Play
         Assert.False(shot);
 
         Do("mouse -1", "wait 0.7", "mouse 0", "key a down");
-        Assert.True(Enumerable.Range(0, 50).Any(_ => { Engine.Frame(); return Obj("Explosion").activeSelf; }));
+        Assert.Contains(true, Enumerable.Range(0, 50).Select(_ => { Engine.Frame(); return Obj("Explosion").activeSelf; }));
     }
 }
