@@ -28,9 +28,9 @@ public class VideoProm : MonoBehaviour
         rewardBasedVideoAd.OnAdClosed += HandleOnAdClosed;
         rewardBasedVideoAd.OnAdRewarded += HandleOnAdRewarded;
         rewardBasedVideoAd.OnAdLeavingApplication += HandleOnAdLeavingApplication;
-        LoadRewardBasedAd(); //Se llama a la funciÛn que carga el video
+        LoadRewardBasedAd(); //Se llama a la función que carga el video
         // Shows a video only if one is already loaded at this moment.
-        ShowRewardBasedAd(); //Se llama a la funciÛn que muestra el video
+        ShowRewardBasedAd(); //Se llama a la función que muestra el video
     }
 
     void Update()
@@ -50,7 +50,7 @@ public class VideoProm : MonoBehaviour
 
     public void ShowRewardBasedAd()
     {
-        if (rewardBasedVideoAd.IsLoaded() == true) //Si el video estÃ cargado lo muestra, sino aviza que no carga todavÌa
+        if (rewardBasedVideoAd.IsLoaded() == true) //Si el video está cargado lo muestra, sino aviza que no carga todavía
         {
             rewardBasedVideoAd.Show();
             print("Mostrando video");
@@ -72,7 +72,7 @@ public class VideoProm : MonoBehaviour
 
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        print("No pudo cargar"); //Esto es un aviso para prevenir que el ad no se cargu√≥ correctamente
+        print("No pudo cargar"); //Esto es un aviso para prevenir que el ad no se cargó correctamente
 
     }
 
@@ -91,9 +91,9 @@ public class VideoProm : MonoBehaviour
 
     }
 
-    public void HandleOnAdRewarded(object sender, Reward args) //Este evento es el mÈs importante, pues aqu√≠ puedes indicar lo que se te dar√° de recompensa
+    public void HandleOnAdRewarded(object sender, Reward args) //Este evento es el más importante, pues aquí puedes indicar lo que se te dará de recompensa
     {
-        print(String.Format("Obteniste {0} {1}!", args.Amount, args.Type)); //Esta funciÛn da un mensaje de confirmaciÛn que se ha entregado la recompensa y la cantidad
+        print(String.Format("Obteniste {0} {1}!", args.Amount, args.Type)); //Esta función da un mensaje de confirmación que se ha entregado la recompensa y la cantidad
     }
     public void HandleOnAdLeavingApplication(object sender, EventArgs args)
     {
