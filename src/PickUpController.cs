@@ -10,10 +10,10 @@ public class PickUpController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		StartCoroutine(aaa());
+		StartCoroutine(esperarCaida());
     }
 
-    public IEnumerator aaa()
+    public IEnumerator esperarCaida()
 	{
 		yield return new WaitForSeconds(secondsToFall);
     }
