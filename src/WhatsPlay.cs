@@ -82,7 +82,7 @@ public class WhatsPlay : MonoBehaviour
 
 
         txtMisil.text = "PRECIO: " + precioMisil;
-        textCantMisil.text = "" + SaveData.cantMisiles.ToString();
+        textCantMisil.text = SaveData.cantMisiles.ToString();
         textEscudos.text = SaveData.cantEscudos.ToString();
         textPoints.text = "Puntos: " + SaveData.cantPuntos.ToString();
 
